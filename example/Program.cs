@@ -6,9 +6,7 @@ public static class Program {
 
 	public static void Main (string[] args) {
 		int level = args.Length > 0 ? int.Parse (args [0]) : 1;
-		PlayerPrefs.SetInt ("LevelNo", level);
-		PlayerPrefs.SetInt ("LevelOpen", level);
-		PlayerPrefs.SetString ("PlayerVehicle", "Car");
+		Scenes.Choose (level);
 
 		var mission = Scenes.Mission ();
 		for (int i = 0; i < 300 && !mission.isMissionTyping; i++)

@@ -21,8 +21,27 @@ public static class Scenes {
 		return g;
 	}
 
+	public static Collider Body (string tag) {
+		var g = Make (tag);
+		g.tag = tag;
+		return g.AddComponent<Collider> ();
+	}
+
+	public static UnityEvent Event (System.Action call) {
+		var e = new UnityEvent ();
+		e.AddListener (call);
+		return e;
+	}
+
 	static AudioClip Clip (string name) {
 		return new AudioClip { name = name };
+	}
+
+	// The menu's choice of level and vehicle
+	public static void Choose (int level) {
+		PlayerPrefs.SetInt ("LevelNo", level);
+		PlayerPrefs.SetInt ("LevelOpen", level);
+		PlayerPrefs.SetString ("PlayerVehicle", "Car");
 	}
 
 	// The mission briefing scene
@@ -47,9 +66,7 @@ public static class Scenes {
 		Engine.NewScene ();
 		Application.loadedLevel = 2;
 		var ui = Make ("Canvas");
-		var player = Make ("Player");
-		player.tag = "Player";
-		player.AddComponent<Collider> ();
+		var player = Body ("Player").gameObject;
 		Make ("camref", player).transform.localPosition = new Vector3 (0, 1, 0);
 		var cam = Make ("Main Camera");
 		cam.tag = "MainCamera";
@@ -86,8 +103,7 @@ public static class Scenes {
 		coin.Text.AddComponent<Deactivator> ();
 		var finish = Make ("Finish").AddComponent<completionPoint> ();
 		finish.tags.Add ("Player");
-		finish.Enterevents.Add (new UnityEvent ());
-		finish.Enterevents [0].AddListener (gpc.LevWin);
+		finish.Enterevents.Add (Event (gpc.LevWin));
 		return gpc;
 	}
 

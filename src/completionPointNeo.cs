@@ -117,6 +117,11 @@ public class completionPointNeo : MonoBehaviour
     }
 
     #region Publics
+    public void OnButtonPress()
+    {
+        StartCoroutine(eventWait());
+    }
+
     public void Position(GameObject pos)
     {
         Object.transform.position = pos.transform.position;

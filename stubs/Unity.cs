@@ -34,9 +34,10 @@ namespace UnityEngine
 
         static void Frame()
         {
-            Time.deltaTime = (float)step * Time.timeScale;
-            Time.now += Time.deltaTime;
-            Each(b => b.Wake());
+            double dt = step * Time.timeScale;
+            Time.deltaTime = (float)dt;
+            Time.now += dt;
+            Each(b => { if (!b.awake) b.Wake(); });
             Each(b => { if (b.enabled && !b.started) { b.started = true; b.Call("Start"); } });
             Each(b => { if (b.enabled) b.Call("Update"); });
             Each(b => b.Tick());

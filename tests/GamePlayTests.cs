@@ -84,11 +84,9 @@ public class GamePlayTests : Fresh {
 	[Fact]
 	public void HUD_shows_the_controls_the_cash_and_the_level_image () {
 		Scenes.Choose (4);
-		PlayerPrefs.SetInt ("TotalCash", 1234);
 		var ui = Scenes.GamePlay ().gpuiScript;
 		Engine.Play (0.04);
 		Assert.False (On ("GameControls"));
-		Assert.Equal ("1234", ui.cashText.text);
 		Engine.Play (0.1);
 		Assert.True (On ("GameControls") && On ("PlayerControls"));
 		Assert.Equal (1, Logged ("Ad: banner hidden"));

@@ -13,18 +13,19 @@ public class StoreTests : Fresh {
 	public void Store_buttons_switch_the_panels () {
 		var h = Scenes.Store ();
 		var panels = new List<GameObject> { h.Otherpanel, h.PurchaseType, h.CoinPanel, h.CostumePanel };
+		void Is (params bool[] shown) => Assert.Equal (shown, Shown (panels));
 		h.StoreBtn ();
-		Assert.Equal (new[] { false, true, false, false }, Shown (panels));
+		Is (false, true, false, false);
 		h.OpenCoinPanel ();
-		Assert.Equal (new[] { false, false, true, false }, Shown (panels));
+		Is (false, false, true, false);
 		h.CoinClose ();
-		Assert.Equal (new[] { false, true, false, false }, Shown (panels));
+		Is (false, true, false, false);
 		h.OpenCostumePanel ();
-		Assert.Equal (new[] { false, false, false, true }, Shown (panels));
+		Is (false, false, false, true);
 		h.CostumeClose ();
-		Assert.Equal (new[] { false, true, false, false }, Shown (panels));
+		Is (false, true, false, false);
 		h.BackFromPurchaseType ();
-		Assert.Equal (new[] { true, false, false, false }, Shown (panels));
+		Is (true, false, false, false);
 	}
 
 	[Fact]

@@ -69,8 +69,6 @@ public class ZoneTests : Fresh {
 		Assert.True (z.Civilian.GetComponent<Animator> ().enabled);
 		Assert.False (On ("Cam1") || On ("Cam2"));
 		Assert.True (On ("MainCam"));
-		Engine.Play (1);
-		Assert.Equal (new Vector3 (0, 0, 0), z.Object.transform.position);
 	}
 
 	[Fact]

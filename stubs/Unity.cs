@@ -15,8 +15,13 @@ namespace UnityEngine
 
         public static void NewScene()
         {
-            GameObject.all.Clear();
+            Drop();
             sceneAsked = null;
+        }
+
+        static void Drop()
+        {
+            GameObject.all.Clear();
             dropping = false;
         }
 
@@ -43,10 +48,7 @@ namespace UnityEngine
             Each(b => b.Tick());
             Each(b => { if (b.enabled) b.Call("LateUpdate"); });
             if (dropping)
-            {
-                GameObject.all.Clear();
-                dropping = false;
-            }
+                Drop();
         }
 
         static void Each(Action<MonoBehaviour> f)

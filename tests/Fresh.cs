@@ -24,6 +24,10 @@ public abstract class Fresh {
 		get { return PlayerPrefs.GetInt ("TotalCash"); }
 	}
 
+	protected static Collider Player {
+		get { return GameObject.FindGameObjectWithTag ("Player").GetComponent<Collider> (); }
+	}
+
 	protected static GamePlayController Level (int no, int open = 1) {
 		Scenes.Choose (no);
 		PlayerPrefs.SetInt ("LevelOpen", open);

@@ -3,10 +3,6 @@ using Xunit;
 
 public class GamePlayTests : Fresh {
 
-	static Collider Player {
-		get { return GameObject.FindGameObjectWithTag ("Player").GetComponent<Collider> (); }
-	}
-
 	// The end of a level: its sound, its panel, controls hidden, an interstitial, time stopped
 	static void Ended (string sound, int panel) {
 		Assert.Equal (1, Logged ("GameManager plays " + sound));

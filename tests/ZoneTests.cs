@@ -27,10 +27,9 @@ public class ZoneTests : Fresh {
 		finish.SendMessage ("OnTriggerExit", rock);
 		Assert.False (On ("Panel0"));
 		Assert.Equal (0, exits);
-		var player = GameObject.FindGameObjectWithTag ("Player").GetComponent<Collider> ();
-		finish.SendMessage ("OnTriggerEnter", player);
+		finish.SendMessage ("OnTriggerEnter", Player);
 		Assert.True (On ("Panel0"));
-		finish.SendMessage ("OnTriggerExit", player);
+		finish.SendMessage ("OnTriggerExit", Player);
 		Assert.Equal (1, exits);
 	}
 

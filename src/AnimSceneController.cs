@@ -14,7 +14,7 @@ public class AnimSceneController : MonoBehaviour {
 	public bool isMissionTyping;
 	public bool isFade;
 	int lvlNo;
-	int l;
+	int letterIndex;
 
 	[System.Serializable]
 	public class AmbientColors {
@@ -146,20 +146,20 @@ public class AnimSceneController : MonoBehaviour {
 	public void StartMissionMessage(float showtime, string str){
 		StopAllCoroutines();
 		isMissionTyping = false;
-		StartCoroutine (MissionCorutine(showtime, str));
+		StartCoroutine (MissionCoroutine(showtime, str));
 	}
-	IEnumerator MissionCorutine(float t, string str){
+	IEnumerator MissionCoroutine(float t, string str){
 		if(!isMissionTyping){
 			yield return new WaitForSeconds (t);
 			GetComponent<AudioSource>().PlayOneShot(clip);
 			missionOne(str);
-			StartCoroutine (MissionCorutine(t, str));
+			StartCoroutine (MissionCoroutine(t, str));
 		}
 	  }
 	  public void missionOne(string st){
-	  	if(l < st.Length){
-	  		missionText.text = missionText.text + mission1[l];
-	  		l++;
+	  	if(letterIndex < st.Length){
+	  		missionText.text = missionText.text + mission1[letterIndex];
+	  		letterIndex++;
 	  	}
 	  	else{
 	  		isMissionTyping = true;

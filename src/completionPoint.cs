@@ -16,8 +16,7 @@ public class completionPoint : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int p = PlayerPrefs.GetInt("Hello");
-        Debug.Log(">S>DS>D" + p);
+        Debug.Log(">S>DS>D" + PlayerPrefs.GetInt("Hello"));
 
     }
     void OnTriggerEnter(Collider col)
